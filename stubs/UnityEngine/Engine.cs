@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), which cannot run here and is not rebuilt: only the
-// members that the scripts in src/ and the start in example/ call.
+// members that the scripts in src/ and the start in example/ call, and the player loop that runs them.
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine {
 
@@ -180,6 +181,26 @@ namespace UnityEngine {
 
         public static bool GetKeyDown(KeyCode key) {
             return down.Contains(key);
+        }
+    }
+
+    // The engine's part of running the scripts; SceneManager.LoadScene sends Awake and Start.
+    public static class PlayerLoop {
+
+        // One frame: the given keys are down for it, and Update runs on every script.
+        public static void Frame(params KeyCode[] keys) {
+            Input.down.AddRange(keys);
+            Send("Update");
+            Input.down.Clear();
+        }
+
+        internal static void Send(string message) {
+            foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>()) {
+                MethodInfo method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (method != null) {
+                    method.Invoke(script, null);
+                }
+            }
         }
     }
 
