@@ -1,5 +1,6 @@
 // The start: it does the engine's part for the game's one scene. It builds the objects that the Unity
 // scene holds, loads the scene, turns typed lines into arrow presses and shows the board as text.
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -7,32 +8,24 @@ using UnityEngine.UI;
 
 public class Program {
 
+    static readonly Dictionary<string, KeyCode> Keys = new Dictionary<string, KeyCode> {
+        { "left", KeyCode.LeftArrow }, { "right", KeyCode.RightArrow }, { "up", KeyCode.UpArrow }, { "down", KeyCode.DownArrow },
+    };
+
     static void Main() {
         SceneManager.scenesInBuild = new System.Action[] { BuildScene };
         SceneManager.LoadScene(0);
         Print();
         string line;
         while ((line = System.Console.ReadLine()) != null) {
-            switch (line.Trim()) {
-                case "left":
-                    PlayerLoop.Frame(KeyCode.LeftArrow);
-                    break;
-                case "right":
-                    PlayerLoop.Frame(KeyCode.RightArrow);
-                    break;
-                case "up":
-                    PlayerLoop.Frame(KeyCode.UpArrow);
-                    break;
-                case "down":
-                    PlayerLoop.Frame(KeyCode.DownArrow);
-                    break;
-                case "new":
-                    // The New Game button's click.
-                    Object.FindObjectOfType<GameManeger>().NewGameButtonHandler();
-                    break;
-                default:
-                    PlayerLoop.Frame();
-                    break;
+            line = line.Trim();
+            if (line == "new") {
+                // The New Game button's click.
+                Object.FindObjectOfType<GameManeger>().NewGameButtonHandler();
+            } else if (Keys.ContainsKey(line)) {
+                PlayerLoop.Frame(Keys[line]);
+            } else {
+                PlayerLoop.Frame();
             }
             Print();
         }
