@@ -28,6 +28,8 @@ public class AutoGridLayout: GridLayoutGroup {
 					column = 1.0f;
 				
 				row = Mathf.CeilToInt(transform.childCount / column);
+				if(row <= 0)
+					row = 1.0f;
 				
 			}else {
 				
@@ -36,6 +38,8 @@ public class AutoGridLayout: GridLayoutGroup {
 					row = 1.0f;
 				
 				column = Mathf.CeilToInt(transform.childCount / row);
+				if(column <= 0)
+					column = 1.0f;
 				
 			}
 			
