@@ -253,7 +253,7 @@ void UpdateEmptyTiles(){
 	int.TryParse(score.text, out moves2);
 	moves2++;
 	
-	score.text = "" + string.Empty + moves2;
+	score.text = moves2.ToString();
    switch(p2[1])
 				{
 				case 1:

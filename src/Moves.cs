@@ -29,24 +29,24 @@ void Update () {
 		int.TryParse(Moves1.text, out moves2);
 	moves2++;
 	
-	Moves1.text = "" + string.Empty + moves2;
+	Moves1.text = moves2.ToString();
         } else if (Input.GetKeyDown(KeyCode.LeftArrow)) {
            	int.TryParse(Moves1.text, out moves2);
 	moves2++;
 	
-	Moves1.text = "" + string.Empty + moves2;
+	Moves1.text = moves2.ToString();
         }
         else if (Input.GetKeyDown(KeyCode.UpArrow)) {
            	int.TryParse(Moves1.text, out moves2);
 	moves2++;
 	
-	Moves1.text = "" + string.Empty + moves2;
+	Moves1.text = moves2.ToString();
         }
         else if (Input.GetKeyDown(KeyCode.DownArrow)) {
            	int.TryParse(Moves1.text, out moves2);
 	moves2++;
 	
-	Moves1.text = "" + string.Empty + moves2;
+	Moves1.text = moves2.ToString();
         }
     }
 
