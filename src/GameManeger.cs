@@ -17,7 +17,7 @@ public class GameManeger : MonoBehaviour {
     //30 31 32 33
     public UnityEngine.UI.Text score;
     public UnityEngine.UI.Text gate;
-	private int moves2;
+	private int scoreCount;
 	private Tiles[,] AllTiles = new Tiles[4, 4];
 	private List<Tiles> EmptyTiles = new List<Tiles>();
 
@@ -250,10 +250,10 @@ void UpdateEmptyTiles(){
 	 }
  if (changed) {
 	// The move count lives in the label text, and a non-numeric label parses as 0.
-	int.TryParse(score.text, out moves2);
-	moves2++;
+	int.TryParse(score.text, out scoreCount);
+	scoreCount++;
 	
-	score.text = moves2.ToString();
+	score.text = scoreCount.ToString();
    switch(p2[1])
 				{
 				case 1:
